@@ -1,0 +1,46 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class Bonus  : MonoBehaviour {
+
+	// Use this for initialization
+	public virtual void Start () {
+		// Items starting left of x = 0 drift right to x = 10; those at or right of 0 drift left to
+		// x = -10.
+		if(! ((this as Component).transform.position.x >= 0))
+		{
+			StartCoroutine(MoveRight());
+		}
+		else
+		{
+			StartCoroutine(MoveLeft());
+		}
+	}
+	
+	// Update is called once per frame
+	public virtual void Update () {
+	
+	}
+	
+	public virtual IEnumerator MoveLeft()
+	{
+		print("Moving Left");
+		iTween.MoveTo((this as Component).gameObject,iTween.Hash("position",new Vector3(- 10,(this as Component).transform.position.y,0),"time",9,"easetype",iTween.EaseType.easeInOutSine));
+		// Waits 10 s, one second longer than the 9 s tween, so the item reaches its end point
+		// before it is destroyed.
+		yield return new WaitForSeconds(10);
+		UnityEngine.Object.Destroy((this as Component).gameObject);
+	}
+	
+	public virtual IEnumerator MoveRight()
+	{
+		print("Moving Right");
+		iTween.MoveTo((this as Component).gameObject,iTween.Hash("position",new Vector3(10,(this as Component).transform.position.y,0),"time",9,"easetype",iTween.EaseType.easeInOutSine));
+		yield return new WaitForSeconds(10);
+		UnityEngine.Object.Destroy((this as Component).gameObject);
+	}
+	
+	public bool Used;
+
+}
