@@ -123,6 +123,9 @@ public class Coin : MonoBehaviour
         {
             if (!GameObject.Find("Hit").GetComponent<AudioSource>().isPlaying)
                 GameObject.Find("Hit").GetComponent<AudioSource>().Play();
+
+            GameObject.Find("Controls").GetComponent<Controls>().Score += coll.gameObject.GetComponent<Bucket>().Value * Multiplier;
+            GameObject.Find("Score").GetComponent<TextMesh>().text = "SCORE: " + GameObject.Find("Controls").GetComponent<Controls>().Score.ToString();
         }
 
         // The ExtraBall flag limits each coin to one ball save. Coins and CoinsInPlay both rise,
