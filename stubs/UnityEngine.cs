@@ -93,7 +93,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return Engine.objects.FirstOrDefault(o => o.name == name && !o.destroyed);
+            return Engine.Scene.FirstOrDefault(o => o.name == name);
         }
 
         public T GetComponent<T>() where T : Component
@@ -312,7 +312,7 @@ namespace UnityEngine
 
         public static Camera main
         {
-            get { return Engine.objects.Where(o => !o.destroyed).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null); }
+            get { return Engine.Scene.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null); }
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
@@ -560,12 +560,13 @@ namespace UnityEngine
                     body.transform.position.y + body.velocity.y * Step, body.transform.position.z);
             }
             List<BoxCollider2D> boxes = Components<BoxCollider2D>();
+            bool[] moving = boxes.Select(b => b.GetComponent<Rigidbody2D>() != null).ToArray();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
                 {
-                    BoxCollider2D a = boxes[i], b = boxes[j];
-                    if (a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null)
+                    if (!moving[i] && !moving[j])
                         continue;
+                    BoxCollider2D a = boxes[i], b = boxes[j];
                     bool overlapping = a.Contains(b.transform.position, b.half);
                     if (!overlapping)
                         touching.Remove((a, b));
