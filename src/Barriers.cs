@@ -32,7 +32,7 @@ public class Barriers  : MonoBehaviour {
 		{
 			Moving = true;
 			State = 1;
-			iTween.RotateTo((this as Component).gameObject,iTween.Hash("name","Rotate1","rotation",new Vector3(0,0,- 45),"time",0.75f,"easetype",iTween.EaseType.easeOutBack));
+			iTween.RotateTo(gameObject,iTween.Hash("name","Rotate1","rotation",new Vector3(0,0,- 45),"time",0.75f,"easetype",iTween.EaseType.easeOutBack));
 			yield return new WaitForSeconds(0.8f);
 			Moving = false;
 		}
@@ -40,7 +40,7 @@ public class Barriers  : MonoBehaviour {
 		{
 			Moving = true;
 			State = 0;
-			iTween.RotateTo((this as Component).gameObject,iTween.Hash("name","Rotate2","rotation",new Vector3(0,0,45),"time",0.75f,"easetype",iTween.EaseType.easeOutBack));
+			iTween.RotateTo(gameObject,iTween.Hash("name","Rotate2","rotation",new Vector3(0,0,45),"time",0.75f,"easetype",iTween.EaseType.easeOutBack));
 			yield return new WaitForSeconds(0.8f);
 			Moving = false;
 		}

@@ -8,9 +8,9 @@ public class BlackFade  : MonoBehaviour {
 	public virtual void Start () {
 		// Alpha is set from Starting before the first frame, so a value of 1 begins fully black
 		// and fades out at once.
-		Color colour = ((this as Component).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color;
+		Color colour = GetComponent<SpriteRenderer>().color;
 		colour.a = Starting;
-		((this as Component).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = colour;
+		GetComponent<SpriteRenderer>().color = colour;
 		if(Starting == 1)
 		{
 			StartCoroutine(FadeOut());
@@ -27,12 +27,12 @@ public class BlackFade  : MonoBehaviour {
 		print("DOING THIS");
 		// Steps alpha by 0.2 every 0.04 s, so a full fade takes about five steps (0.2 s). Alpha
 		// can overshoot past 1 before the loop stops.
-		while(((this as Component).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color.a < 1)
+		while(GetComponent<SpriteRenderer>().color.a < 1)
 		{
-			float alpha = ((this as Component).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color.a + 0.2f;
-			Color colour = ((this as Component).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color;
+			float alpha = GetComponent<SpriteRenderer>().color.a + 0.2f;
+			Color colour = GetComponent<SpriteRenderer>().color;
 			colour.a = alpha;
-			((this as Component).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = colour;
+			GetComponent<SpriteRenderer>().color = colour;
 			yield return new WaitForSeconds(0.04f);
 		}
 	}
@@ -40,18 +40,18 @@ public class BlackFade  : MonoBehaviour {
 	public virtual IEnumerator FadeOut()
 	{
 		// Mirrors FadeIn in steps of -0.2, so alpha may end slightly below 0.
-		while(((this as Component).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color.a > 0)
+		while(GetComponent<SpriteRenderer>().color.a > 0)
 		{
-			float alpha = ((this as Component).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color.a - 0.2f;
-			Color colour = ((this as Component).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color;
+			float alpha = GetComponent<SpriteRenderer>().color.a - 0.2f;
+			Color colour = GetComponent<SpriteRenderer>().color;
 			colour.a = alpha;
-			((this as Component).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = colour;
+			GetComponent<SpriteRenderer>().color = colour;
 			yield return new WaitForSeconds(0.04f);
 		}
 		// Only overlays flagged Game spawn the "GO!" text, and only after the fade has finished.
 		if(Game)
 		{
-			TextMesh goText = ( UnityEngine.Object.Instantiate(BonusText,new Vector3(27.34857f,5.423962f,0),Quaternion.Euler(0,0,0)) as TextMesh );
+			TextMesh goText = Instantiate(BonusText,new Vector3(27.34857f,5.423962f,0),Quaternion.Euler(0,0,0)) as TextMesh;
 			goText.text = "GO!";
 		}
 	}

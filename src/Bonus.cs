@@ -8,7 +8,7 @@ public class Bonus  : MonoBehaviour {
 	public virtual void Start () {
 		// Items starting left of x = 0 drift right to x = 10; those at or right of 0 drift left to
 		// x = -10.
-		if(! ((this as Component).transform.position.x >= 0))
+		if(! (transform.position.x >= 0))
 		{
 			StartCoroutine(MoveRight());
 		}
@@ -26,19 +26,19 @@ public class Bonus  : MonoBehaviour {
 	public virtual IEnumerator MoveLeft()
 	{
 		print("Moving Left");
-		iTween.MoveTo((this as Component).gameObject,iTween.Hash("position",new Vector3(- 10,(this as Component).transform.position.y,0),"time",9,"easetype",iTween.EaseType.easeInOutSine));
+		iTween.MoveTo(gameObject,iTween.Hash("position",new Vector3(- 10,transform.position.y,0),"time",9,"easetype",iTween.EaseType.easeInOutSine));
 		// Waits 10 s, one second longer than the 9 s tween, so the item reaches its end point
 		// before it is destroyed.
 		yield return new WaitForSeconds(10);
-		UnityEngine.Object.Destroy((this as Component).gameObject);
+		Destroy(gameObject);
 	}
 	
 	public virtual IEnumerator MoveRight()
 	{
 		print("Moving Right");
-		iTween.MoveTo((this as Component).gameObject,iTween.Hash("position",new Vector3(10,(this as Component).transform.position.y,0),"time",9,"easetype",iTween.EaseType.easeInOutSine));
+		iTween.MoveTo(gameObject,iTween.Hash("position",new Vector3(10,transform.position.y,0),"time",9,"easetype",iTween.EaseType.easeInOutSine));
 		yield return new WaitForSeconds(10);
-		UnityEngine.Object.Destroy((this as Component).gameObject);
+		Destroy(gameObject);
 	}
 	
 	public bool Used;

@@ -8,7 +8,7 @@ public class BonusText  : MonoBehaviour {
 	public virtual void Start () {
 		// Slides linearly to x = -38.04117 over 4 s, the same time KillMe waits before destroying
 		// it.
-		iTween.MoveTo((this as Component).gameObject,iTween.Hash("position",new Vector3(- 38.04117f,(this as Component).transform.position.y,0),"time",4,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(gameObject,iTween.Hash("position",new Vector3(- 38.04117f,transform.position.y,0),"time",4,"easetype",iTween.EaseType.linear));
 		StartCoroutine(KillMe());
 	}
 	
@@ -20,7 +20,7 @@ public class BonusText  : MonoBehaviour {
 	public virtual IEnumerator KillMe()
 	{
 		yield return new WaitForSeconds(4);
-		UnityEngine.Object.Destroy((this as Component).gameObject);
+		Destroy(gameObject);
 	}
 
 }

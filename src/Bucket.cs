@@ -30,8 +30,8 @@ public class Bucket  : MonoBehaviour {
 			{
 				Colour = 0;
 			}
-			((this as Component).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = Frame [ Colour ];
-			(Child.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = (Child.GetComponent(typeof(Bucket2)) as Bucket2).Frame [ Colour ];
+			GetComponent<SpriteRenderer>().sprite = Frame [ Colour ];
+			Child.GetComponent<SpriteRenderer>().sprite = Child.GetComponent<Bucket2>().Frame [ Colour ];
 			yield return new WaitForSeconds(Speed);
 			// Speed is the delay between frames. A value set below 0.2 creeps back up by 0.01 per
 			// frame until it reaches 0.2.

@@ -18,7 +18,7 @@ public class Buttons  : MonoBehaviour {
 	public virtual void Update () {
 		if(Input.GetMouseButtonUp(0))
 		{
-			((this as Component).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = frames [ 0 ];
+			GetComponent<SpriteRenderer>().sprite = frames [ 0 ];
 		}
 		// Stage 2 means the rules panel is fully shown; any click then closes it.
 		if((Input.GetMouseButtonDown(0)) && Stage == 2)
@@ -29,13 +29,13 @@ public class Buttons  : MonoBehaviour {
 	
 	public virtual IEnumerator RulesFunction()
 	{
-		(this as Component).audio.Play();
+		audio.Play();
 		// Stage 3 blocks further close requests while the panel leaves. Stage 0 and re-enabling
 		// both buttons come only after the slide-out and fade have had time to finish.
 		Stage = 3;
-		StartCoroutine((GameObject.Find("RulesBack1").GetComponent(typeof(Rules)) as Rules).Out());
+		StartCoroutine(GameObject.Find("RulesBack1").GetComponent<Rules>().Out());
 		yield return new WaitForSeconds(0.9f);
-		StartCoroutine((GameObject.Find("BlackAlpha").GetComponent(typeof(BlackFade)) as BlackFade).FadeOut());
+		StartCoroutine(GameObject.Find("BlackAlpha").GetComponent<BlackFade>().FadeOut());
 		yield return new WaitForSeconds(0.3f);
 		Vector3 position = GameObject.Find("RulesBack1").transform.position;
 		// Parks the rules panel back at x = 13.71 once it is off screen.
@@ -43,14 +43,14 @@ public class Buttons  : MonoBehaviour {
 		GameObject.Find("RulesBack1").transform.position = position;
 		Stage = 0;
 		isenabled = true;
-		(OtherButton.GetComponent(typeof(Buttons)) as Buttons).isenabled = true;
+		OtherButton.GetComponent<Buttons>().isenabled = true;
 	}
 	
 	public virtual void OnMouseDown()
 	{
 		if(isenabled)
 		{
-			((this as Component).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = frames [ 1 ];
+			GetComponent<SpriteRenderer>().sprite = frames [ 1 ];
 		}
 	}
 	
@@ -62,12 +62,12 @@ public class Buttons  : MonoBehaviour {
 	{
 		if(isenabled)
 		{
-			(this as Component).audio.Play();
+			audio.Play();
 			isenabled = false;
-			(OtherButton.GetComponent(typeof(Buttons)) as Buttons).isenabled = false;
+			OtherButton.GetComponent<Buttons>().isenabled = false;
 			if(! RulesButton)
 			{
-				(GameObject.Find("Main Camera").GetComponent(typeof(CameraTransition)) as CameraTransition).SlideOut();
+				GameObject.Find("Main Camera").GetComponent<CameraTransition>().SlideOut();
 				// Loads the level after 1.5 s, giving the 1 s camera slide time to complete.
 				yield return new WaitForSeconds(1.5f);
 				Application.LoadLevel(Level);
@@ -75,8 +75,8 @@ public class Buttons  : MonoBehaviour {
 			else
 			{
 				Stage = 1;
-				StartCoroutine((GameObject.Find("BlackAlpha").GetComponent(typeof(BlackFade)) as BlackFade).FadeIn());
-				(GameObject.Find("RulesBack1").GetComponent(typeof(Rules)) as Rules).In();
+				StartCoroutine(GameObject.Find("BlackAlpha").GetComponent<BlackFade>().FadeIn());
+				GameObject.Find("RulesBack1").GetComponent<Rules>().In();
 				// Stage 1 holds while the panel and fade come in, then becomes 2 after 1 s so a
 				// click can close it.
 				yield return new WaitForSeconds(1);

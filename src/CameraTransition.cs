@@ -16,14 +16,14 @@ public class CameraTransition  : MonoBehaviour {
 	public virtual void SlideIn()
 	{
 		// Returns the camera to the origin, keeping z at -10.
-		iTween.MoveTo((this as Component).gameObject,iTween.Hash("position",new Vector3(0,0,- 10),"time",1,"easetype",iTween.EaseType.easeOutBack));
+		iTween.MoveTo(gameObject,iTween.Hash("position",new Vector3(0,0,- 10),"time",1,"easetype",iTween.EaseType.easeOutBack));
 	}
 	
 	public virtual void SlideOut()
 	{
 		print("YES");
 		// Drops the camera 10 units down over 1 s, easing in with a back swing.
-		iTween.MoveTo((this as Component).gameObject,iTween.Hash("position",new Vector3(0,- 10,- 10),"time",1,"easetype",iTween.EaseType.easeInBack));
+		iTween.MoveTo(gameObject,iTween.Hash("position",new Vector3(0,- 10,- 10),"time",1,"easetype",iTween.EaseType.easeInBack));
 	}
 
 }

@@ -28,7 +28,7 @@ public class ChangeTextColour  : MonoBehaviour {
 			{
 				ColourSelect = 0;
 			}
-			((this as Component).GetComponent(typeof(TextMesh)) as TextMesh).color = Colour [ ColourSelect ];
+			GetComponent<TextMesh>().color = Colour [ ColourSelect ];
 			yield return new WaitForSeconds(0.1f);
 		}
 	}

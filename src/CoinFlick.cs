@@ -18,7 +18,7 @@ public class CoinFlick : MonoBehaviour
         // Range with int arguments excludes the upper bound, so Colour is 0..3.
         Colour = UnityEngine.Random.Range(0, 4);
 
-        ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = Frame[Colour];
+        GetComponent<SpriteRenderer>().sprite = Frame[Colour];
         Vector3 mouseCoords = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         xPos = mouseCoords.x;
 

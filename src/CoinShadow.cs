@@ -14,9 +14,9 @@ public class CoinShadow : MonoBehaviour
         // Alpha starts at 0.8 and drops by 0.05 per step, about 16 steps. Each wait lasts at least
         // one frame, so the fade time depends on frame rate.
         float tempAlpha = 0.8f;
-        Color tempColor = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+        Color tempColor = GetComponent<SpriteRenderer>().color;
         tempColor.a = tempAlpha;
-        ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = tempColor;
+        GetComponent<SpriteRenderer>().color = tempColor;
         StartCoroutine(FadeOut());
     }
 
@@ -27,12 +27,12 @@ public class CoinShadow : MonoBehaviour
 
     public virtual IEnumerator FadeOut()
     {
-        while (((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color.a > 0)
+        while (GetComponent<SpriteRenderer>().color.a > 0)
         {
-            var tempAlpha = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color.a - 0.05f;
-            var tempColor = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+            var tempAlpha = GetComponent<SpriteRenderer>().color.a - 0.05f;
+            var tempColor = GetComponent<SpriteRenderer>().color;
             tempColor.a = tempAlpha;
-            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = tempColor;
+            GetComponent<SpriteRenderer>().color = tempColor;
             yield return new WaitForSeconds(0.01f);
         }
         // Float rounding can leave a tiny positive alpha, which costs one more step before the

@@ -43,7 +43,7 @@ public class Hash : MonoBehaviour
             if (Colour > 9)
                 Colour = 0;
 
-            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = Frame[Colour];
+            GetComponent<SpriteRenderer>().sprite = Frame[Colour];
 
             yield return new WaitForSeconds(0.1f);
         }

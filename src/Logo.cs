@@ -37,23 +37,23 @@ public class Logo : MonoBehaviour
             yield return new WaitForSeconds(1);
             Current++;
             GetComponent<AudioSource>().Play();
-            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = Frame[Current];
+            GetComponent<SpriteRenderer>().sprite = Frame[Current];
             yield return new WaitForSeconds(0.05f);
             Current--;
-            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = Frame[Current];
+            GetComponent<SpriteRenderer>().sprite = Frame[Current];
             yield return new WaitForSeconds(0.05f);
             Current++;
-            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = Frame[Current];
+            GetComponent<SpriteRenderer>().sprite = Frame[Current];
             yield return new WaitForSeconds(0.05f);
             Current--;
-            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = Frame[Current];
+            GetComponent<SpriteRenderer>().sprite = Frame[Current];
 
             yield return new WaitForSeconds(1);
             Current++;
-            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = Frame[Current];
+            GetComponent<SpriteRenderer>().sprite = Frame[Current];
             yield return new WaitForSeconds(0.05f);
             Current--;
-            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = Frame[Current];
+            GetComponent<SpriteRenderer>().sprite = Frame[Current];
             yield return new WaitForSeconds(0.05f);
 
             Current += 2;

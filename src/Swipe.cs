@@ -17,7 +17,7 @@ public class Swipe : MonoBehaviour
 
 		// Back or a left swipe only leaves when Controls reports coins in play, and needs an
 		// object named "Controls".
-		if (Input.GetKeyDown(KeyCode.Escape) && ((Controls)GameObject.Find("Controls").GetComponent(typeof(Controls))).CoinsInPlay > 0)
+		if (Input.GetKeyDown(KeyCode.Escape) && GameObject.Find("Controls").GetComponent<Controls>().CoinsInPlay > 0)
 		{
 			StartCoroutine (QuitOut());
 		}
@@ -29,7 +29,7 @@ public class Swipe : MonoBehaviour
 		int CurrentFrame = 0;
 		while (true) 
 		{
-			((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = frames[CurrentFrame];
+			GetComponent<SpriteRenderer>().sprite = frames[CurrentFrame];
 			yield return( new WaitForSeconds(0.4f));
 			CurrentFrame ++;
 			if (CurrentFrame > 2)  CurrentFrame = 0;
@@ -43,7 +43,7 @@ public class Swipe : MonoBehaviour
 		// A finger moving more than 25 pixels left in one frame counts as a swipe.
 		if (!(Pos1.x >= -25))
 		{	
-			if (((Controls)GameObject.Find("Controls").GetComponent(typeof(Controls))).CoinsInPlay > 0)
+			if (GameObject.Find("Controls").GetComponent<Controls>().CoinsInPlay > 0)
 			{
 				StartCoroutine (QuitOut());
 			}

@@ -8,9 +8,9 @@ public class av : MonoBehaviour
 		{
 		
 			float splashAlpha = 0;
-			Color tempColor = ((SpriteRenderer)GetComponent (typeof(SpriteRenderer))).color;
+			Color tempColor = GetComponent<SpriteRenderer>().color;
 			tempColor.a = splashAlpha;
-			((SpriteRenderer)GetComponent (typeof(SpriteRenderer))).color = tempColor;
+			GetComponent<SpriteRenderer>().color = tempColor;
 			
 			StartCoroutine (Splash ());
 				
@@ -26,24 +26,24 @@ public class av : MonoBehaviour
 		
 			// Alpha can step a little past 1 or below 0 before the loop ends; the color clamps it
 			// when drawn.
-			while (((SpriteRenderer)GetComponent (typeof(SpriteRenderer))).color.a < 1) {
+			while (GetComponent<SpriteRenderer>().color.a < 1) {
 			
-				float _a = ((SpriteRenderer)GetComponent (typeof(SpriteRenderer))).color.a + 0.02f;
-				Color CMat = ((SpriteRenderer)GetComponent (typeof(SpriteRenderer))).color;
+				float _a = GetComponent<SpriteRenderer>().color.a + 0.02f;
+				Color CMat = GetComponent<SpriteRenderer>().color;
 				CMat.a = _a;
-				((SpriteRenderer)GetComponent (typeof(SpriteRenderer))).color = CMat;
+				GetComponent<SpriteRenderer>().color = CMat;
 				yield return null;
 			
 			}
 		
 			yield return (new WaitForSeconds (1.5f));
 		
-			while (((SpriteRenderer)GetComponent (typeof(SpriteRenderer))).color.a > 0) {
+			while (GetComponent<SpriteRenderer>().color.a > 0) {
 			
-				float _a = ((SpriteRenderer)GetComponent (typeof(SpriteRenderer))).color.a - 0.02f;
-				Color CMat = ((SpriteRenderer)GetComponent (typeof(SpriteRenderer))).color;
+				float _a = GetComponent<SpriteRenderer>().color.a - 0.02f;
+				Color CMat = GetComponent<SpriteRenderer>().color;
 				CMat.a = _a;
-				((SpriteRenderer)GetComponent (typeof(SpriteRenderer))).color = CMat;
+				GetComponent<SpriteRenderer>().color = CMat;
 				yield return null;
 			
 			}
