@@ -29,9 +29,8 @@ public class BlackFade  : MonoBehaviour {
 		// can overshoot past 1 before the loop stops.
 		while(GetComponent<SpriteRenderer>().color.a < 1)
 		{
-			float alpha = GetComponent<SpriteRenderer>().color.a + 0.2f;
 			Color colour = GetComponent<SpriteRenderer>().color;
-			colour.a = alpha;
+			colour.a += 0.2f;
 			GetComponent<SpriteRenderer>().color = colour;
 			yield return new WaitForSeconds(0.04f);
 		}
@@ -42,9 +41,8 @@ public class BlackFade  : MonoBehaviour {
 		// Mirrors FadeIn in steps of -0.2, so alpha may end slightly below 0.
 		while(GetComponent<SpriteRenderer>().color.a > 0)
 		{
-			float alpha = GetComponent<SpriteRenderer>().color.a - 0.2f;
 			Color colour = GetComponent<SpriteRenderer>().color;
-			colour.a = alpha;
+			colour.a -= 0.2f;
 			GetComponent<SpriteRenderer>().color = colour;
 			yield return new WaitForSeconds(0.04f);
 		}

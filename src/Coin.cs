@@ -116,9 +116,6 @@ public class Coin : MonoBehaviour
 
     public virtual void OnCollisionEnter2D(Collision2D coll)
     {
-        // Comparing with el is the same as testing New directly.
-        bool el = true;
-
         if (coll.gameObject.tag == "Bucket")
         {
             if (!GameObject.Find("Hit").GetComponent<AudioSource>().isPlaying)
@@ -151,9 +148,9 @@ public class Coin : MonoBehaviour
 
             // Only a peg's first hit counts toward Pegs. A Special coin also raises the multiplier
             // on pegs that were already hit, but they are not counted again.
-            if (coll.gameObject.GetComponent<Peg>().New == el || Special)
+            if (coll.gameObject.GetComponent<Peg>().New || Special)
             {
-                if (coll.gameObject.GetComponent<Peg>().New == el)
+                if (coll.gameObject.GetComponent<Peg>().New)
                     GameObject.Find("Controls").GetComponent<Controls>().Pegs += 1;
 
                 GetComponent<AudioSource>().Play();

@@ -13,9 +13,8 @@ public class CoinShadow : MonoBehaviour
     {
         // Alpha starts at 0.8 and drops by 0.05 per step, about 16 steps. Each wait lasts at least
         // one frame, so the fade time depends on frame rate.
-        float tempAlpha = 0.8f;
         Color tempColor = GetComponent<SpriteRenderer>().color;
-        tempColor.a = tempAlpha;
+        tempColor.a = 0.8f;
         GetComponent<SpriteRenderer>().color = tempColor;
         StartCoroutine(FadeOut());
     }
@@ -29,9 +28,8 @@ public class CoinShadow : MonoBehaviour
     {
         while (GetComponent<SpriteRenderer>().color.a > 0)
         {
-            var tempAlpha = GetComponent<SpriteRenderer>().color.a - 0.05f;
             var tempColor = GetComponent<SpriteRenderer>().color;
-            tempColor.a = tempAlpha;
+            tempColor.a -= 0.05f;
             GetComponent<SpriteRenderer>().color = tempColor;
             yield return new WaitForSeconds(0.01f);
         }

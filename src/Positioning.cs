@@ -14,24 +14,21 @@ public class Positioning : MonoBehaviour
 	{
 	if (x == true) {
 		// Only the chosen axis is copied back, so the other coordinates keep their scene values.
-		float _x = Camera.main.ViewportToWorldPoint (new Vector3(xPos, 0, 0)).x;
 		Vector3 Pos = transform.position;
-		Pos.x = _x;
+		Pos.x = Camera.main.ViewportToWorldPoint (new Vector3(xPos, 0, 0)).x;
 		transform.position = Pos;
 	}	
 	
 	if (y == true) {
-			float _y = Camera.main.ViewportToWorldPoint (new Vector3 (0, yPos, 0)).y;
 			Vector3 Pos = transform.position;
-			Pos.y = _y;
+			Pos.y = Camera.main.ViewportToWorldPoint (new Vector3 (0, yPos, 0)).y;
 			transform.position = Pos;
 		}	
 	
 	if (z == true) {
 			// For Z the viewport value is a distance from the camera, not a fraction.
-			float _z = Camera.main.ViewportToWorldPoint (new Vector3 (0, 0, zPos)).z;
 			Vector3 Pos = transform.position;
-			Pos.z = _z; 
+			Pos.z = Camera.main.ViewportToWorldPoint (new Vector3 (0, 0, zPos)).z;
 			transform.position = Pos;
 		}
 	}

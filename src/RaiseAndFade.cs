@@ -17,14 +17,12 @@ public class RaiseAndFade : MonoBehaviour
 	{
 		while (renderer.material.color.a > 0) {
 			
-			float _y = transform.position.y + 0.01f;
 			Vector3 Pos = transform.position;
-			Pos.y = _y;
+			Pos.y += 0.01f;
 			transform.position = Pos;
 			
-			float _a = renderer.material.color.a - 0.01f;
 			Color CMat = renderer.material.color;
-			CMat.a = _a;
+			CMat.a -= 0.01f;
 			renderer.material.color = CMat;
 			yield return new WaitForSeconds (0.01f);
 		}

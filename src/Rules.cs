@@ -21,9 +21,8 @@ public class Rules : MonoBehaviour
 	{
 		iTween.MoveTo (gameObject, iTween.Hash ("position", new Vector3 (-13.71f, 2.76f, -10), "time", 1, "easetype", iTween.EaseType.easeInSine));
 		yield return new WaitForSeconds (1);
-		float _x = 13.71f;
 		Vector3 Pos = transform.position;
-		Pos.x = _x;
+		Pos.x = 13.71f;
 		transform.position = Pos;
 	}
 

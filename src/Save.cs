@@ -10,8 +10,7 @@ public class Save : MonoBehaviour
 	
 	public virtual void  Start ()
 	{
-		bool PrevSaveTrue = true;
-		if(PlayerPrefs.HasKey("previoussave") == PrevSaveTrue)
+		if(PlayerPrefs.HasKey("previoussave"))
 		{
 			print ("Previous save found");
 			HighScore = PlayerPrefs.GetInt("HighScore");

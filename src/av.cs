@@ -7,9 +7,8 @@ public class av : MonoBehaviour
 	public virtual void  Awake ()
 		{
 		
-			float splashAlpha = 0;
 			Color tempColor = GetComponent<SpriteRenderer>().color;
-			tempColor.a = splashAlpha;
+			tempColor.a = 0;
 			GetComponent<SpriteRenderer>().color = tempColor;
 			
 			StartCoroutine (Splash ());
@@ -28,10 +27,9 @@ public class av : MonoBehaviour
 			// when drawn.
 			while (GetComponent<SpriteRenderer>().color.a < 1) {
 			
-				float _a = GetComponent<SpriteRenderer>().color.a + 0.02f;
-				Color CMat = GetComponent<SpriteRenderer>().color;
-				CMat.a = _a;
-				GetComponent<SpriteRenderer>().color = CMat;
+				Color tempColor = GetComponent<SpriteRenderer>().color;
+				tempColor.a += 0.02f;
+				GetComponent<SpriteRenderer>().color = tempColor;
 				yield return null;
 			
 			}
@@ -40,10 +38,9 @@ public class av : MonoBehaviour
 		
 			while (GetComponent<SpriteRenderer>().color.a > 0) {
 			
-				float _a = GetComponent<SpriteRenderer>().color.a - 0.02f;
-				Color CMat = GetComponent<SpriteRenderer>().color;
-				CMat.a = _a;
-				GetComponent<SpriteRenderer>().color = CMat;
+				Color tempColor = GetComponent<SpriteRenderer>().color;
+				tempColor.a -= 0.02f;
+				GetComponent<SpriteRenderer>().color = tempColor;
 				yield return null;
 			
 			}
