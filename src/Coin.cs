@@ -144,7 +144,7 @@ public class Coin : MonoBehaviour
             if (GameObject.Find("Score").GetComponent<ChangeTextColour>().ColourSelect > 9)
                 GameObject.Find("Score").GetComponent<ChangeTextColour>().ColourSelect = 0;
 
-            GameObject.Find("Score").gameObject.GetComponent<TextMesh>().color = GameObject.Find("Score").GetComponent<ChangeTextColour>().Colour[GameObject.Find("Score").GetComponent<ChangeTextColour>().ColourSelect];
+            GameObject.Find("Score").GetComponent<TextMesh>().color = GameObject.Find("Score").GetComponent<ChangeTextColour>().Colour[GameObject.Find("Score").GetComponent<ChangeTextColour>().ColourSelect];
 
             // Only a peg's first hit counts toward Pegs. A Special coin also raises the multiplier
             // on pegs that were already hit, but they are not counted again.
@@ -194,8 +194,8 @@ public class Coin : MonoBehaviour
     {
         while (!Dead)
         {
-            GameObject NewCoin = (GameObject)Instantiate(CoinShadowObj, transform.position, transform.rotation);
-            NewCoin.GetComponent<SpriteRenderer>().sprite = NewCoin.GetComponent<CoinShadow>().Frame[Colour];
+            GameObject NewShadow = (GameObject)Instantiate(CoinShadowObj, transform.position, transform.rotation);
+            NewShadow.GetComponent<SpriteRenderer>().sprite = NewShadow.GetComponent<CoinShadow>().Frame[Colour];
             yield return new WaitForSeconds(0.11f);
         }
     }

@@ -47,8 +47,8 @@ public class Controls : MonoBehaviour
             // Range(0, 2) gives 0 or 1, which picks the off-screen side at x = ±10.
             if (Coins == 14 || Coins == 6 || Coins == 2)
             {
-                int Int = UnityEngine.Random.Range(0, 2);
-                if (Int == 0)
+                int side = UnityEngine.Random.Range(0, 2);
+                if (side == 0)
                     Instantiate(Bonus, new Vector3(10, 2.961259f, 0), transform.rotation);
                 else
                     Instantiate(Bonus, new Vector3(-10, 2.961259f, 0), transform.rotation);
@@ -57,7 +57,7 @@ public class Controls : MonoBehaviour
             if (GameObject.Find("Remaining").GetComponent<ChangeTextColour>().ColourSelect > 9)
                 GameObject.Find("Remaining").GetComponent<ChangeTextColour>().ColourSelect = 0;
 
-            GameObject.Find("Remaining").gameObject.GetComponent<TextMesh>().color = GameObject.Find("Remaining").GetComponent<ChangeTextColour>().Colour[GameObject.Find("Remaining").GetComponent<ChangeTextColour>().ColourSelect];
+            GameObject.Find("Remaining").GetComponent<TextMesh>().color = GameObject.Find("Remaining").GetComponent<ChangeTextColour>().Colour[GameObject.Find("Remaining").GetComponent<ChangeTextColour>().ColourSelect];
         }
     }
 

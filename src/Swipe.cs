@@ -38,10 +38,10 @@ public class Swipe : MonoBehaviour
 		
 	public virtual void Scrolling()
 	{
-		Vector2 Pos1 = Input.GetTouch(0).deltaPosition;
+		Vector2 Delta = Input.GetTouch(0).deltaPosition;
 			
 		// A finger moving more than 25 pixels left in one frame counts as a swipe.
-		if (!(Pos1.x >= -25))
+		if (!(Delta.x >= -25))
 		{	
 			if (GameObject.Find("Controls").GetComponent<Controls>().CoinsInPlay > 0)
 			{

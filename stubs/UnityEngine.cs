@@ -87,8 +87,6 @@ namespace UnityEngine
             return new GameObject(name, true);
         }
 
-        public GameObject gameObject { get { return this; } }
-
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
         public static GameObject Find(string name)
@@ -142,11 +140,6 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
         }
     }
 
